@@ -14,10 +14,10 @@ namespace eula
                 //Если папка не найдена, создать
                 Directory.CreateDirectory("eula-cash");
             }
-            if (File.Exists("eula-cash\\eula.txt") == true)
+            if (File.Exists("eula-cash/eula.txt") == true)
             {
                 //Если файл найден, проверить что внутри
-                string eula = File.ReadAllText("eula-cash\\eula.txt");
+                string eula = File.ReadAllText("eula-cash/eula.txt");
                 if (eula == "eula=true" + "  //это eula, если вы доверяете Гоше, то можете поставить " + "\"" + "eula=true" + "\"" + ". Не удаляйте этот комментарий! ")
                 {
                     //Если русская фраза правильная, то
@@ -72,9 +72,9 @@ namespace eula
                 //Если файл отсутствует, то
                 Console.Title = "Вы упали, девочки! :(";
                 //Создается файл
-                File.Create("eula-cash\\eula.txt").Close();
+                File.Create("eula-cash/eula.txt").Close();
                 //Создается русская фраза
-                File.WriteAllText("eula-cash\\eula.txt", "eula=false" + "  //это eula, если вы доверяете Гоше, то можете поставить " + "\"" + "eula=true" + "\"" + ". Не удаляйте этот комментарий! ");
+                File.WriteAllText("eula-cash/eula.txt", "eula=false" + "  //это eula, если вы доверяете Гоше, то можете поставить " + "\"" + "eula=true" + "\"" + ". Не удаляйте этот комментарий! ");
                 Console.Write("Ошибка: В файле eula.txt поставлена \"eula=false\" ");
 
                 Process[] execp1 = Process.GetProcessesByName("Start Program");
