@@ -35,16 +35,16 @@ namespace eula
                         //Пишется в консоль
                         Console.Write("Ошибка: В файле eula.txt поставлена \"eula=false\" ");
 
-                        Process[] execp1 = Process.GetProcessesByName("Start Program");
+                        Process[] startProgram = Process.GetProcessesByName("Start Program");
                         //Процесс закрывается
-                        foreach (Process p1 in execp1)
+                        foreach (Process p in startProgram)
                         {
-                            p1.Kill();
+                            p.Kill();
                         }
-                        Process[] execp3 = Process.GetProcessesByName("Hello.mp3");
-                        foreach (Process p3 in execp3)
+                        Process[] helloMp3 = Process.GetProcessesByName("Hello.mp3");
+                        foreach (Process p in helloMp3)
                         {
-                            p3.Kill();
+                            p.Kill();
                         }
                         action.taskkill();
                     }
@@ -53,15 +53,15 @@ namespace eula
                         //Если фраза не распознана, то
                         Console.WriteLine("Ошибка: не удалось проверить файл eula.txt, попробуйте удалить файл, и запустить программу проверки снова.");
                         Console.Title = "Двойка за незнание правил соглашения! >:(";
-                        Process[] execp1 = Process.GetProcessesByName("Start Program");
-                        foreach (Process p1 in execp1)
+                        Process[] startProgram = Process.GetProcessesByName("Start Program");
+                        foreach (Process p in startProgram)
                         {
-                            p1.Kill();
+                            p.Kill();
                         }
-                        Process[] execp3 = Process.GetProcessesByName("Hello.mp3");
-                        foreach (Process p3 in execp3)
+                        Process[] helloMp3 = Process.GetProcessesByName("Hello.mp3");
+                        foreach (Process p in helloMp3)
                         {
-                            p3.Kill();
+                            p.Kill();
                         }
                         action.taskkill();
                     }
@@ -77,17 +77,17 @@ namespace eula
                 File.WriteAllText("eula-cash/eula.txt", "eula=false" + "  //это eula, если вы доверяете Гоше, то можете поставить " + "\"" + "eula=true" + "\"" + ". Не удаляйте этот комментарий! ");
                 Console.Write("Ошибка: В файле eula.txt поставлена \"eula=false\" ");
 
-                Process[] execp1 = Process.GetProcessesByName("Start Program");
+                Process[] startProgram = Process.GetProcessesByName("Start Program");
                 //Процесс закрывается              
-                foreach (Process p1 in execp1)
+                foreach (Process p in startProgram)
                 {
-                    p1.Kill();
+                    p.Kill();
                 }
 
-                Process[] execp3 = Process.GetProcessesByName("Hello.mp3");
-                foreach (Process p3 in execp3)
+                Process[] helloMp3 = Process.GetProcessesByName("Hello.mp3");
+                foreach (Process p in helloMp3)
                 {
-                    p3.Kill();
+                    p.Kill();
                 }
                 action.taskkill();
             }
